@@ -438,7 +438,13 @@ namespace ColorFinder
 
 		private void labelFind_MouseLeave(object sender, System.EventArgs e)
 		{
-			labelFind.BorderStyle = BorderStyle.None;
+			// Mono makes the label a new window when its border changes, and the old one reports a
+			// leave while the cursor is still on the label; taken as a real leave, that swaps the
+			// border, and so the window, without end, and the press on the label is lost.
+			if(labelFind.ClientRectangle.Contains(labelFind.PointToClient(Control.MousePosition)) == false)
+			{
+				labelFind.BorderStyle = BorderStyle.None;
+			}
 		}
 
 		private void labelFind_MouseDown(object sender, System.Windows.Forms.MouseEventArgs e)
@@ -561,6 +567,8 @@ namespace ColorFinder
 			SettingsManager.setupLocation();
 			if(SettingsManager.load() == true)
 			{
+				// Mono centres the form again after Load unless its start position is manual.
+				StartPosition = FormStartPosition.Manual;
 				Location = SettingsManager.settings.location;
 			}
 			
