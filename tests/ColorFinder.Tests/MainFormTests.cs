@@ -62,15 +62,18 @@ namespace ColorFinder
 			return (PaletteSquare)find<Palette>("palette").Controls[index];
 		}
 
-		// Points the cursor at a white part of the demo label, and lets the window paint.
-		private void pointAtWhite()
+		// Points the cursor at a plain part of the title bar, lets the window paint, and gives the
+		// title bar's colour, which is not grey, so red and blue can't be mixed up unseen.
+		private Color pointAtTitleBar()
 		{
-			Cursor.Position = find<Label>("labelDemo").PointToScreen(new Point(6, 20));
+			TitleBar titleBar = find<TitleBar>("titleBar1");
+			Cursor.Position = titleBar.PointToScreen(new Point(300, 10));
 			for(int i = 0; i < 20; i++)
 			{
 				Application.DoEvents();
 				Thread.Sleep(10);
 			}
+			return titleBar.BackColor;
 		}
 
 		[Fact]
@@ -116,14 +119,14 @@ namespace ColorFinder
 		public void findingSelectsThePixelUnderTheCursor()
 		{
 			start();
-			pointAtWhite();
+			Color titleColor = pointAtTitleBar();
 			raise(find<Label>("labelFind"), "OnMouseDown", click(MouseButtons.Left, 5, 5));
-			for(int i = 0; i < 100 && selected().ToArgb() != Color.White.ToArgb(); i++)
+			for(int i = 0; i < 100 && selected().ToArgb() != titleColor.ToArgb(); i++)
 			{
 				Application.DoEvents();
 				Thread.Sleep(10);
 			}
-			Assert.Equal("255,255,255", find<TextBox>("textBoxRGB").Text);
+			Assert.Equal(titleColor.R + "," + titleColor.G + "," + titleColor.B, find<TextBox>("textBoxRGB").Text);
 			form.Close();
 		}
 
@@ -136,10 +139,10 @@ namespace ColorFinder
 			raise(magnified, "OnMouseDown", click(MouseButtons.Left, 74, 74));
 			Assert.Equal(Color.Black.ToArgb(), selected().ToArgb());
 
-			pointAtWhite();
+			Color titleColor = pointAtTitleBar();
 			magnified.magnify();
 			raise(magnified, "OnMouseDown", click(MouseButtons.Left, 74, 74));
-			Assert.Equal(Color.White.ToArgb(), selected().ToArgb());
+			Assert.Equal(titleColor.ToArgb(), selected().ToArgb());
 			form.Close();
 		}
 
