@@ -31,10 +31,7 @@ namespace ColorFinder
 		protected override void OnPaint(PaintEventArgs e)
 		{
 			base.OnPaint(e);
-			if(ParentForm != null)
-			{
-				TextRenderer.DrawText(e.Graphics, ParentForm.Text, Font, new Point(4, 3), ForeColor);
-			}
+			TextRenderer.DrawText(e.Graphics, ParentForm.Text, Font, new Point(4, 3), ForeColor);
 		}
 
 		protected override void OnMouseDown(MouseEventArgs e)
