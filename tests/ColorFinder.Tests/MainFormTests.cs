@@ -14,7 +14,7 @@ namespace ColorFinder
 	{
 		private MainForm form;
 
-		private MainForm start(string configFolder)
+		private void start(string configFolder)
 		{
 			Environment.SetEnvironmentVariable("XDG_CONFIG_HOME", configFolder);
 			// The settings a new process begins with.
@@ -23,12 +23,11 @@ namespace ColorFinder
 			// Load shows the splash, which closes by itself.
 			form.Show();
 			Application.DoEvents();
-			return form;
 		}
 
-		private MainForm start()
+		private void start()
 		{
-			return start(Path.Combine(Path.GetTempPath(), Path.GetRandomFileName()));
+			start(Path.Combine(Path.GetTempPath(), Path.GetRandomFileName()));
 		}
 
 		private T find<T>(string name) where T : Control
