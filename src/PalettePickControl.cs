@@ -8,10 +8,7 @@ namespace ColorFinder
 	public class PalettePickControl : UserControl
 	{
 		private ListBox listPalettes;
-		private Button buttonSelect;
-		private Button buttonClose;
 		private TextBox textBoxName;
-		private Button buttonAdd;
 
 		public PalettePickControl()
 		{
@@ -21,17 +18,16 @@ namespace ColorFinder
 			listPalettes.Location = new Point(8, 8);
 			listPalettes.Size = new Size(200, 168);
 
-			buttonSelect = newButton("buttonSelect", "Select", 8, new EventHandler(buttonSelect_Click));
-			buttonClose = newButton("buttonClose", "Close", 40, new EventHandler(buttonClose_Click));
-
 			textBoxName = new TextBox();
 			textBoxName.Name = "textBoxName";
 			textBoxName.Location = new Point(216, 120);
 			textBoxName.Size = new Size(88, 24);
 
-			buttonAdd = newButton("buttonAdd", "Add", 152, new EventHandler(buttonAdd_Click));
-
-			Controls.AddRange(new Control[]{listPalettes, buttonSelect, buttonClose, textBoxName, buttonAdd});
+			Controls.AddRange(new Control[]{listPalettes,
+				newButton("buttonSelect", "Select", 8, new EventHandler(buttonSelect_Click)),
+				newButton("buttonClose", "Close", 40, new EventHandler(buttonClose_Click)),
+				textBoxName,
+				newButton("buttonAdd", "Add", 152, new EventHandler(buttonAdd_Click))});
 		}
 
 		private Button newButton(string name, string text, int top, EventHandler click)
