@@ -47,6 +47,7 @@ namespace ColorFinder
 		
 		[DllImport("User32.dll")]
 		public static extern void ReleaseDC(
+			IntPtr wnd,
 			IntPtr dc
 			);
 		
@@ -603,7 +604,7 @@ namespace ColorFinder
 			buttonSelectedColor.BackColor = ColorTranslator.FromWin32(GetPixel(dc, cursor.X, cursor.Y));
 			// Every GetDC is paired with a release so a device context is not kept on each 100 ms
 			// tick.
-			ReleaseDC(dc);
+			ReleaseDC(IntPtr.Zero, dc);
 		}
 
 		private void updateColorLabels()

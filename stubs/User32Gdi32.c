@@ -12,9 +12,9 @@ void *GetDC(void *window)
 	return XOpenDisplay(NULL);
 }
 
-void ReleaseDC(void *dc)
+int ReleaseDC(void *window, void *dc)
 {
-	XCloseDisplay(dc);
+	return XCloseDisplay(dc) == 0;
 }
 
 /* Returns the pixel of the root window at (x, y) as a COLORREF: red in the low byte, blue in the third. */
