@@ -12,9 +12,9 @@ void *GetDC(void *window)
 	return XOpenDisplay(NULL);
 }
 
-int ReleaseDC(void *window, void *dc)
+void ReleaseDC(void *window, void *dc)
 {
-	return XCloseDisplay(dc) == 0;
+	XCloseDisplay(dc);
 }
 
 /* Returns the pixel of the root window at (x, y) as a COLORREF: red in the low byte, blue in the third. */
